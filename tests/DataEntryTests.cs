@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using SilverlightApplication1;
 using Xunit;
 
 namespace SilverlightApplication1.Tests
