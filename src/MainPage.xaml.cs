@@ -37,7 +37,9 @@ namespace SilverlightApplication1
         {
             // The slider value is used directly as an index into Entries, so the slider must stay
             // within 0 to Entries.Count - 1 or the indexer throws. The cast truncates, so 3.7
-            // selects index 3.
+            // selects index 3. The entry at the previous value is deselected first, so the selection
+            // follows the slider.
+            this.myDataContext.Entries[(int)e.OldValue].IsDataEntrySelected = false;
             this.myDataContext.Entries[(int)e.NewValue].IsDataEntrySelected = true;
         }
     }
