@@ -225,9 +225,7 @@ namespace SilverlightApplication1
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            string resultText = this.GetStatusText((Status)value);
-
-            return resultText;
+            return this.GetStatusText((Status)value);
         }
 
         private string GetStatusText(Status status)
@@ -287,8 +285,6 @@ namespace SilverlightApplication1
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            DataEntry item = null;
-
             double result;
 
             // A double is read as a slider tick index and looked up in Entries, not used as a
@@ -297,15 +293,11 @@ namespace SilverlightApplication1
             {
                 int index = System.Convert.ToInt32(value);
 
-                item = Entries[index];
-
-                result = item.Count;
+                result = Entries[index].Count;
             }
             else if (value is DataEntry)
             {
-                item = value as DataEntry;
-
-                result = item.Count;
+                result = ((DataEntry)value).Count;
             }
             else if (value is int)
             {
